@@ -35,6 +35,7 @@ public class DressupItem
         for (int i = 0; i < dressupGroup.childCount; i++)
         {
             int itemid = i;
+            dressupGroup.GetChild(i).GetComponent<Button>().onClick.RemoveAllListeners();
             dressupGroup.GetChild(i).GetComponent<Button>().onClick.AddListener(() => OnSelectItem(itemid));
             
         }
@@ -65,8 +66,8 @@ public class DressupManager : MonoBehaviour {
     public DressupItem[] dressupItems;
     // Use this for initialization
     void OnEnable () {
-        // Initialization is delayed half a second after each enable. Each run adds listeners
-        // again, so re-entering the scene makes a single click fire more than once.
+        // Initialization is delayed half a second after each enable. Each run replaces the
+        // listeners, so a single click fires once however often the scene is entered.
         Invoke("InitializeDressupManager",0.5f);
         
 	}
@@ -88,6 +89,7 @@ public class DressupManager : MonoBehaviour {
             }
             item.InitializeDressupItem(this);
             int categoryIndex = i;
+            item.dressupController.onClick.RemoveAllListeners();
             item.dressupController.onClick.AddListener(() => OnSelectDressupCategory(categoryIndex));
 
         }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Puncture step: each target the remover touches plays an optional animation and is hidden after
@@ -13,7 +14,7 @@ public class ObjectRemover : MonoBehaviour {
     bool isCompleted;
     bool hasEventStarted;
     public UnityEngine.Events.UnityEvent eventCallback;
-    GameObject objtoremove;
+    Queue<GameObject> objtoremove = new Queue<GameObject>();
 	// Use this for initialization
 	void OnEnable () {
         hasEventStarted = false;
@@ -48,22 +49,18 @@ public class ObjectRemover : MonoBehaviour {
                 {
                     if (removerAnimationName != string.Empty)
                     {
-                        // Plays "trimming" on the remover whenever any animation name is set.
-                        remover.gameObject.GetComponent<Animator>().Play("trimming");
+                        remover.gameObject.GetComponent<Animator>().Play(removerAnimationName);
                         
                     }
                     if (objectToRemoveAnimName != string.Empty)
                     {
                         item.gameObject.GetComponent<Animator>().Play(objectToRemoveAnimName);
-                        // Only one pending object is tracked, so overlapping several targets at
-                        // once may leave some uncleared until touched again. Every overlapping
-                        // frame schedules another Invoke.
-                        objtoremove = item.gameObject;
-                        Invoke("RemoveObject", animationLength);
                     }
-                    else
+                    // Each touched object is queued once and hidden animationLength after its first
+                    // touch; the equal delays keep the queue in step with the Invokes.
+                    if (!objtoremove.Contains(item.gameObject))
                     {
-                        objtoremove = item.gameObject;
+                        objtoremove.Enqueue(item.gameObject);
                         Invoke("RemoveObject", animationLength);
                     }
                     
@@ -87,10 +84,9 @@ public class ObjectRemover : MonoBehaviour {
 	}
     void RemoveObject()
     {
-        if(objtoremove!=null)
+        if(objtoremove.Count>0)
         {
-            objtoremove.SetActive(false);
-            objtoremove = null;
+            objtoremove.Dequeue().SetActive(false);
         }
     }
 }
