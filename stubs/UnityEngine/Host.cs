@@ -47,7 +47,6 @@ namespace UnityEngine
             foreach (GameObject gameObject in objects.ToArray())
                 if (!gameObject.destroyed)
                     Object.DestroyImmediate(gameObject);
-            objects.Clear();
             behaviours.Clear();
             invocations.Clear();
             nextFrame.Clear();
