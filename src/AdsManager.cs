@@ -13,6 +13,7 @@ using UnityEngine;
 using GameAnalyticsSDK;
 using GoogleMobileAds.Api;
 using System;
+using System.Collections;
 public class AdsManager : MonoBehaviour
 {
     /// <summary>
@@ -412,10 +413,10 @@ public class AdsManager : MonoBehaviour
 	public void ShareScreenshot() {
 		// The store link is built from the bundle identifier, so the shared text always points at
 		// this app's listing.
-		ShareScreenshotWithText(socialMessage+"\n https://play.google.com/store/apps/details?id="+Application.bundleIdentifier);
+		StartCoroutine(ShareScreenshotWithText(socialMessage+"\n https://play.google.com/store/apps/details?id="+Application.bundleIdentifier));
 	}
 
-	private void ShareScreenshotWithText(string text)
+	private IEnumerator ShareScreenshotWithText(string text)
 	{
 		// The timestamp gives each capture its own file name, down to the second.
 		string screenShotName = "MineRio" + System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".png";
@@ -423,6 +424,9 @@ public class AdsManager : MonoBehaviour
         // this path names the same file.
         string screenShotPath = Application.persistentDataPath + "/" + screenShotName;
 		Application.CaptureScreenshot (screenShotName);
+		// The capture is written at the end of the frame, so the intent waits for the file.
+		while (!System.IO.File.Exists(screenShotPath))
+			yield return null;
 		Share (text, screenShotPath, gameTitle, string.Empty);
 	}
 	private void Share(string shareText, string imagePath, string url, string subject = "")

@@ -165,15 +165,17 @@ public class JobTests : SceneTest
     public void ShareWritesAScreenshotAndSendsItWithTheMessageAndStoreLink()
     {
         AdsManager.getInstance.ShareScreenshot();
+        Play("wait 0.02");
         string stream = Host.printed.Single(line => line.StartsWith("Java: android.content.Intent.putExtra(EXTRA_STREAM"));
+        Assert.True(Host.printed.FindIndex(line => line.StartsWith("Screenshot: ")) < Host.printed.IndexOf(stream));
         string path = Regex.Match(stream, "file://(.*\\.png)").Groups[1].Value;
         Assert.Equal(Application.persistentDataPath, Path.GetDirectoryName(path));
         Assert.Equal(PngSignature, File.ReadAllBytes(path).Take(8));
         Assert.Contains("Java: android.content.Intent.putExtra(EXTRA_TEXT, I gave her a spa day and a new look!\n"
             + " https://play.google.com/store/apps/details?id=com.example.spadressup)", Host.printed);
         Assert.Contains("Java: android.content.Intent.setAction(ACTION_SEND)", Host.printed);
-        Assert.StartsWith("Java: com.unity3d.player.UnityPlayer.currentActivity.startActivity(android.content.Intent.createChooser(",
-            Host.printed.Last());
+        Assert.Contains(Host.printed, line => line.StartsWith(
+            "Java: com.unity3d.player.UnityPlayer.currentActivity.startActivity(android.content.Intent.createChooser("));
     }
 
     [Fact]

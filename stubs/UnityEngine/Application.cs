@@ -12,13 +12,17 @@ namespace UnityEngine
         public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "persistentData");
 
         /// <summary>
-        /// There is no renderer: writes a blank PNG of the screen's size.
+        /// There is no renderer: writes a blank PNG of the screen's size, as Unity does once the
+        /// frame has ended.
         /// </summary>
         public static void CaptureScreenshot(string filename)
         {
-            Directory.CreateDirectory(persistentDataPath);
-            File.WriteAllBytes(Path.Combine(persistentDataPath, filename), new Texture2D(Screen.width, Screen.height).EncodeToPNG());
-            Host.Print("Screenshot: " + filename);
+            Host.Later(() =>
+            {
+                Directory.CreateDirectory(persistentDataPath);
+                File.WriteAllBytes(Path.Combine(persistentDataPath, filename), new Texture2D(Screen.width, Screen.height).EncodeToPNG());
+                Host.Print("Screenshot: " + filename);
+            });
         }
     }
 

@@ -4,6 +4,7 @@
  * or hear is printed, one line each, and kept in printed.
  */
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -124,6 +125,12 @@ namespace UnityEngine
         internal static void Invoke(MonoBehaviour target, string methodName, float delay)
         {
             invocations.Add(new Invocation { target = target, methodName = methodName, due = time + delay });
+        }
+
+        internal static void Step(MonoBehaviour owner, IEnumerator routine)
+        {
+            if (!owner.destroyed && routine.MoveNext())
+                Later(() => Step(owner, routine));
         }
 
         internal static void Refresh(GameObject gameObject, bool withChildren)

@@ -3,6 +3,7 @@
  * scripts (MonoBehaviour) that get Unity's messages. Host builds, starts and runs the scene.
  */
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -235,6 +236,14 @@ namespace UnityEngine
         public void Invoke(string methodName, float time)
         {
             Host.Invoke(this, methodName, time);
+        }
+
+        /// <summary>
+        /// Runs the routine up to its first yield, then one step a frame until it ends.
+        /// </summary>
+        public void StartCoroutine(IEnumerator routine)
+        {
+            Host.Step(this, routine);
         }
 
         public static void print(object message)
