@@ -32,10 +32,12 @@ public class AudioManager : MonoBehaviour {
 
 void Awake()
 	{
-		// If an instance already exists, this new object is destroyed at once.
-		if(_instance != null)
+		// If another instance already exists, this new object is destroyed at once and the first
+		// stays the instance.
+		if(_instance != null && _instance != this)
 		{
 			DestroyImmediate(this.gameObject);
+			return;
 		}
 		_instance = this;
 

@@ -102,4 +102,14 @@ public class RuleTests : SceneTest
         AudioManager.getInstance.PlayEffect(SOUNDEFFECT.UITAP);
         Assert.Equal(1, Count("Sound: uiTap"));
     }
+
+    [Fact]
+    public void AnAudioManagerFoundBeforeItsAwakeKeepsItself()
+    {
+        GameScene.Build();
+        Assert.NotNull(AudioManager.getInstance);
+        Host.StartScene();
+        AudioManager.getInstance.PlayEffect(SOUNDEFFECT.UITAP);
+        Assert.Equal(1, Count("Sound: uiTap"));
+    }
 }
