@@ -48,7 +48,7 @@ public class CamSideScript : MonoBehaviour {
                 temppos.y = this.transform.position.y;
                 break;
             case ScreenEdge.BOTTOM:
-                temppos.y = -mycam.orthographicSize + yOffset;
+                temppos.y = -mycam.orthographicSize - yOffset;
                 temppos.x = this.transform.position.x;
                 break;
             case ScreenEdge.TOPLEFT:
@@ -61,11 +61,11 @@ public class CamSideScript : MonoBehaviour {
                 break;
             case ScreenEdge.BOTTOMLEFT:
                 temppos.x = -mycam.aspect * mycam.orthographicSize + xOffset;
-                temppos.y = -mycam.orthographicSize + yOffset;
+                temppos.y = -mycam.orthographicSize - yOffset;
                 break;
             case ScreenEdge.BOTTOMRIGHT:
                 temppos.x = mycam.aspect * mycam.orthographicSize + xOffset;
-                temppos.y = -mycam.orthographicSize + yOffset;
+                temppos.y = -mycam.orthographicSize - yOffset;
                 break;
         }
         this.transform.position = temppos;

@@ -245,11 +245,11 @@ public class JobTests : SceneTest
     [InlineData(CamSideScript.ScreenEdge.LEFT, -7.5f, 2)]
     [InlineData(CamSideScript.ScreenEdge.RIGHT, 8.5f, 2)]
     [InlineData(CamSideScript.ScreenEdge.TOP, 1, 5.5f)]
-    [InlineData(CamSideScript.ScreenEdge.BOTTOM, 1, -4.5f)]
+    [InlineData(CamSideScript.ScreenEdge.BOTTOM, 1, -5.5f)]
     [InlineData(CamSideScript.ScreenEdge.TOPLEFT, -7.5f, 5.5f)]
     [InlineData(CamSideScript.ScreenEdge.TOPRIGHT, 8.5f, 5.5f)]
-    [InlineData(CamSideScript.ScreenEdge.BOTTOMLEFT, -7.5f, -4.5f)]
-    [InlineData(CamSideScript.ScreenEdge.BOTTOMRIGHT, 8.5f, -4.5f)]
+    [InlineData(CamSideScript.ScreenEdge.BOTTOMLEFT, -7.5f, -5.5f)]
+    [InlineData(CamSideScript.ScreenEdge.BOTTOMRIGHT, 8.5f, -5.5f)]
     public void CamSideScriptPutsAnObjectOnItsEdgeOrCorner(CamSideScript.ScreenEdge edge, float x, float y)
     {
         GameObject sign = new GameObject("sign");
