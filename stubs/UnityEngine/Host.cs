@@ -115,7 +115,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// For the services: an answer that comes on the next frame.
+        /// Work that comes on the next frame: a service's answer, a screenshot's file, a coroutine's
+        /// next step.
         /// </summary>
         internal static void Later(Action action)
         {
