@@ -79,7 +79,7 @@ public class JobTests : SceneTest
     }
 
     /// <summary>
-    /// Also the test of the remover's animation name (issue 4, first mend).
+    /// Also the test of the remover's animation name.
     /// </summary>
     [Fact]
     public void NeedleHidesEachPimpleAfterItsAnimationThenCallsBackOnce()

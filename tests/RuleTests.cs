@@ -5,7 +5,7 @@ using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>
-/// The rules, branches and error paths that the jobs rest on, and the mends of issue 4.
+/// The rules, branches and error paths that the jobs rest on.
 /// </summary>
 public class RuleTests : SceneTest
 {
