@@ -36,7 +36,6 @@ public class SpriteManager : MonoBehaviour {
         {
             if (item.itemType == itemtype)
             {
-                fetchedSprite = new Sprite[item.allItems.Length];
                 fetchedSprite = item.allItems;
                 break;
             }
@@ -53,12 +52,10 @@ public class SpriteManager : MonoBehaviour {
                 // An empty thumbnail list falls back to the full sprites.
                 if (item.allThumbs.Length <= 0)
                 {
-                    fetchedSprite = new Sprite[item.allItems.Length];
                     fetchedSprite = item.allItems;
                 }
                 else
                 {
-                    fetchedSprite = new Sprite[item.allThumbs.Length];
                     fetchedSprite = item.allThumbs;
                 }
                 break;
